@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.FileVerification;
-using JaldeMex.Automation.SoMachineBasic.CommonCore;
 
 namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
 {
@@ -39,7 +38,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
       _fontGenerationList.Clear();
       bool res = true;
       // Fonts with Used set to false are still emitted, only without glyph groups.
-      foreach (global::JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts.Font font in _fontList.Font)
+      foreach (global::JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Font font in _fontList.Font)
       {
         FontGeneration fGen = new FontGeneration(font.BDFfile, font.Name, font.Owner, font.Version);
         if (font.Used)

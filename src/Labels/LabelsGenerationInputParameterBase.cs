@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Xml;
 using JaldeMex.Automation.SoMachineBasic.Display.UserLabelsInterfaces;
 
 namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
