@@ -20,24 +20,14 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
             return result.GetUmsData();
         }
 
-        private static int Read3(byte[] data, int index)
-        {
-            return (data[index] << 16) | (data[index + 1] << 8) | data[index + 2];
-        }
-
-        private static int Read2(byte[] data, int index)
-        {
-            return (data[index] << 8) | data[index + 1];
-        }
-
         private static int FontStart(byte[] data, int font)
         {
-            return Read3(data, 4 + 3 * font);
+            return Bytes.Read3(data, 4 + 3 * font);
         }
 
         private static int GlyphCount(byte[] data, int font)
         {
-            return Read2(data, FontStart(data, font) + FontDescriptionSize - 2);
+            return Bytes.Read2(data, FontStart(data, font) + FontDescriptionSize - 2);
         }
 
         // Start of the glyph block table of a font, which begins with the block count.
@@ -51,7 +41,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
         {
             var data = Generate(true, false, 'A', '\u00E9');
 
-            Assert.Equal(data.Length, Read3(data, 0));
+            Assert.Equal(data.Length, Bytes.Read3(data, 0));
             Assert.Equal(4, data[3]);
             Assert.Equal(new[] { 95, 96, 96, 0 }, Enumerable.Range(0, 4).Select(f => GlyphCount(data, f)));
             // Huge is unused, so only its bounding box reaches the file.
@@ -63,7 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
         {
             var data = Generate(false, false, 'A', '\u00E9');
 
-            Assert.Equal(data.Length, Read3(data, 0));
+            Assert.Equal(data.Length, Bytes.Read3(data, 0));
             Assert.Equal(new[] { 0, 1, 1, 0 }, Enumerable.Range(0, 4).Select(f => GlyphCount(data, f)));
             foreach (var font in new[] { 1, 2 })
             {
@@ -99,8 +89,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
                 .SkipWhile(l => l != "STARTCHAR 00EB").SkipWhile(l => l != "BITMAP").Skip(1).Take(10)
                 .Select(l => System.Convert.ToByte(l, 16));
 
-            int first = fontStart + Read3(data, addresses);
-            int second = fontStart + Read3(data, addresses + 3);
+            int first = fontStart + Bytes.Read3(data, addresses);
+            int second = fontStart + Bytes.Read3(data, addresses + 3);
             Assert.Equal(addresses + 6, first);
             // DWIDTH, BBX width, height and offsets, then one byte per row.
             Assert.Equal(new byte[] { 6, 6, 10, 0, unchecked((byte)-2) }, data.Skip(second).Take(5));
@@ -136,7 +126,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
             int crcIndex = withCrc.Length - 6;
 
             Assert.Equal(plain.Length + 2, withCrc.Length);
-            Assert.Equal(withCrc.Length, Read3(withCrc, 0));
+            Assert.Equal(withCrc.Length, Bytes.Read3(withCrc, 0));
             Assert.Equal(plain.Skip(3).Take(crcIndex - 3), withCrc.Skip(3).Take(crcIndex - 3));
             Assert.Equal(CrcCalculator.ComputeCrc16InBytes(withCrc, crcIndex), withCrc.Skip(crcIndex).Take(2));
         }
