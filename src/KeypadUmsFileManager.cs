@@ -13,13 +13,15 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
     {
       get
       {
-        // Check and assignment are not atomic as a pair, so concurrent first calls can create more
-        // than one instance.
+        // The check is repeated under the lock, so concurrent first calls create one instance.
         if (_instance == null)
         {
           lock (Lock)
           {
-            _instance = new KeypadUmsFileManager();
+            if (_instance == null)
+            {
+              _instance = new KeypadUmsFileManager();
+            }
           }
         }
 

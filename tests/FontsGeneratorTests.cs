@@ -149,15 +149,38 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
         }
 
         [Fact]
-        public void Generate_OddVersionDigits_FailsWithAnError()
+        public void BdfFile_UnencodedGlyphKeepsTheCodeOfItsName()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[]
+            {
+                "STARTFONT 2.1", "FONTBOUNDINGBOX 8 1 0 0", "CHARS 2",
+                "STARTCHAR 0041", "ENCODING -1", "DWIDTH 8 0", "BBX 8 1 0 0", "BITMAP", "FF", "ENDCHAR",
+                "STARTCHAR 0042", "ENCODING 66", "DWIDTH 8 0", "BBX 8 1 0 0", "BITMAP", "81", "ENDCHAR",
+                "ENDFONT"
+            });
+            var font = new FontGeneration(path, "Test", "ST", "1001");
+            font.AddGlyphGroup("65", "66", true);
+            font.GenerateKeypadFontDescriptionBuffer();
+            int blocks = 0;
+
+            // One block of two glyphs that starts at 'A'.
+            Assert.Equal(new byte[] { 0, 1, 0, 0x41, 0, 2, 0, 0 }, font.GenerateKeypadFontContentGlyphBlockBuffer(ref blocks));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void Generate_OddVersionDigits_WritesTwoVersionBytes()
         {
             var generator = KeypadUmsFileManager.Instance.CreateFontsUmsFileGenerator();
             generator.Initialize(new[] { 'A' }, 0x123, true);
 
-            var result = generator.Generate();
+            var result = generator.Generate(true);
 
-            Assert.False(result.IsSucceeded);
-            Assert.NotEmpty(result.Errors);
+            Assert.True(result.IsSucceeded, string.Join("\n", result.Errors));
+            var data = result.GetUmsData();
+            Assert.Equal(new byte[] { (byte)'S', (byte)'T', 0x01, 0x23 }, data.Skip(result.GetUmsDataIdPosition()));
+            Assert.Equal(CrcCalculator.ComputeCrc16InBytes(data, data.Length - 6), data.Skip(data.Length - 6).Take(2));
         }
     }
 }

@@ -188,12 +188,12 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Tests
         }
 
         [Fact]
-        public void Generate_OddVersionDigits_FailsWithAnError()
+        public void Generate_OddVersionDigits_WritesTwoVersionBytes()
         {
-            var result = Generate(new Configuration().Language(LanguageCode.English).Text("A", LanguageCode.English, "One"), false, 0x123);
+            var result = Generate(new Configuration().Language(LanguageCode.English).Text("A", LanguageCode.English, "One"), false, 0x1);
 
-            Assert.False(result.IsSucceeded);
-            Assert.NotEmpty(result.Errors);
+            Assert.True(result.IsSucceeded, string.Join("\n", result.Errors));
+            Assert.Equal(new byte[] { (byte)'S', (byte)'T', 0x00, 0x01 }, result.GetUmsData().Skip(result.GetUmsDataIdPosition()));
         }
     }
 }

@@ -130,75 +130,81 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 // Glyph bitmap data flag
                 bool flagGlyphBitmapData = false;
 
-                //read the file
-                while ((buffer = sr.ReadLine()) != null)
+                // The reader is closed even when a line fails to parse.
+                try
                 {
-                    int length = buffer.Length;
-
-                    // Remove empty line
-                    if ((length > 0) && (!buffer.Contains("STARTFONT")))
+                    //read the file
+                    while ((buffer = sr.ReadLine()) != null)
                     {
-                        // Extract analyse : Bounding box informations
-                        if (buffer.Contains("FONTBOUNDINGBOX"))
+                        int length = buffer.Length;
+
+                        // Remove empty line
+                        if ((length > 0) && (!buffer.Contains("STARTFONT")))
                         {
-                            AnalyzeBoundingBox(buffer);
-                        }
-                        // Extract analyse : Glyph starting information
-                        else if (buffer.Contains("STARTCHAR"))
-                        {
-                            AnalyzeStartChar(buffer, glyphsToBeEncoded);
-                        }
-                        // Extract analyse : Glyph encoding information
-                        else if (buffer.Contains("ENCODING"))
-                        {
-                            // Header lines such as CHARSET_ENCODING also land here. They change
-                            // nothing because _glyph is null outside a selected glyph.
-                            AnalyzeGlyphEncoding(buffer);
-                        }
-                        // Extract analyse : Glyph swidth information
-                        else if (buffer.Contains("SWIDTH"))
-                        {
-                            AnalyzeGlyphSwidth(buffer);
-                        }
-                        // Extract analyse : Glyph dwidth information
-                        else if (buffer.Contains("DWIDTH"))
-                        {
-                            AnalyzeGlyphDwidth(buffer);
-                        }
-                        // Extract analyse : Glyph BBX information
-                        else if (buffer.Contains("BBX"))
-                        {
-                            AnalyzeGlyphBbx(buffer);
-                        }
-                        else if (buffer.Contains("BITMAP"))
-                        {
-                            // Every non-keyword line from here to ENDCHAR is taken as one bitmap
-                            // row.
-                            flagGlyphBitmapData = true;
-                        }
-                        // Extract analyse : Glyph end information
-                        else if (buffer.Contains("ENDCHAR"))
-                        {
-                            // The flag is cleared even for unselected glyphs, so their rows are
-                            // never read as data of the next glyph.
-                            AnalyzeEndChar(buffer);
-                            flagGlyphBitmapData = false;
-                        }
-                        else if (buffer.Contains("ENDFONT"))
-                        {
-                        }
-                        // Extract analyse : Glyph bitmap datas
-                        else
-                        {
-                            if (flagGlyphBitmapData)
+                            // Extract analyse : Bounding box informations
+                            if (buffer.Contains("FONTBOUNDINGBOX"))
                             {
-                                AnalyzeGlyphBitmapData(buffer);
+                                AnalyzeBoundingBox(buffer);
+                            }
+                            // Extract analyse : Glyph starting information
+                            else if (buffer.Contains("STARTCHAR"))
+                            {
+                                AnalyzeStartChar(buffer, glyphsToBeEncoded);
+                            }
+                            // Extract analyse : Glyph encoding information
+                            else if (buffer.Contains("ENCODING"))
+                            {
+                                // Header lines such as CHARSET_ENCODING also land here. They change
+                                // nothing because _glyph is null outside a selected glyph.
+                                AnalyzeGlyphEncoding(buffer);
+                            }
+                            // Extract analyse : Glyph swidth information
+                            else if (buffer.Contains("SWIDTH"))
+                            {
+                                AnalyzeGlyphSwidth(buffer);
+                            }
+                            // Extract analyse : Glyph dwidth information
+                            else if (buffer.Contains("DWIDTH"))
+                            {
+                                AnalyzeGlyphDwidth(buffer);
+                            }
+                            // Extract analyse : Glyph BBX information
+                            else if (buffer.Contains("BBX"))
+                            {
+                                AnalyzeGlyphBbx(buffer);
+                            }
+                            else if (buffer.Contains("BITMAP"))
+                            {
+                                // Every non-keyword line from here to ENDCHAR is taken as one bitmap
+                                // row.
+                                flagGlyphBitmapData = true;
+                            }
+                            // Extract analyse : Glyph end information
+                            else if (buffer.Contains("ENDCHAR"))
+                            {
+                                // The flag is cleared even for unselected glyphs, so their rows are
+                                // never read as data of the next glyph.
+                                AnalyzeEndChar(buffer);
+                                flagGlyphBitmapData = false;
+                            }
+                            else if (buffer.Contains("ENDFONT"))
+                            {
+                            }
+                            // Extract analyse : Glyph bitmap datas
+                            else
+                            {
+                                if (flagGlyphBitmapData)
+                                {
+                                    AnalyzeGlyphBitmapData(buffer);
+                                }
                             }
                         }
                     }
                 }
-
-                sr.Close();
+                finally
+                {
+                    sr.Close();
+                }
             }
 
             return isFoundBdf;
@@ -258,7 +264,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             // Check if the glyph need to be encoded
             if (glyphsToBeEncoded[encoding])
             {
-                _glyph = new Glyph(temporaryStringValue);
+                // The code from the name stays when the ENCODING line gives none.
+                _glyph = new Glyph(temporaryStringValue) { encoding = encoding };
             }
 
             // Report to BDF that a glyph has been found
@@ -274,10 +281,15 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
 
             if ((tabSplit.Length > 0) && (_glyph != null))
             {
-                // The ENCODING value is read as decimal and must lie between 0 and 65535. It is
-                // stored on the glyph but does not affect selection.
-                encoding = (ushort)Convert.ToUInt16(tabSplit[1], CultureInfo.InvariantCulture);
-                _glyph.encoding = encoding;
+                // The ENCODING value is read as decimal and must lie between -1 and 65535. It is
+                // stored on the glyph but does not affect selection; -1, the BDF mark of a glyph
+                // without a standard code, keeps the code taken from the glyph name.
+                int value = Convert.ToInt32(tabSplit[1], CultureInfo.InvariantCulture);
+                if (value != -1)
+                {
+                    encoding = Convert.ToUInt16(value);
+                    _glyph.encoding = encoding;
+                }
             }
         }
 

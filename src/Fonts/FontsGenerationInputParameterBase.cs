@@ -74,8 +74,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
 
             // Add a version attribute on Font node
             fontName = xmlDoc.CreateAttribute("Version");
-            // Written as uppercase hex without prefix, e.g. version 26 becomes "1A".
-            fontName.Value = Version.ToString("X");
+            // Written as four uppercase hex digits without prefix, e.g. version 26 becomes "001A".
+            fontName.Value = Version.ToString("X4");
             fontNode.Attributes.Append(fontName);
 
             // If font is not used, no need to continue

@@ -24,7 +24,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         {
             // Create Xml document
             var doc = new XmlDocumentSecure();
-            doc.CreateXmlDeclaration("1.0", "UTF-8", null);
+            doc.AppendChild(doc.CreateXmlDeclaration("1.0", "UTF-8", null));
 
             // Create ListOfFonts node
             XmlElement listOfFontsNode = doc.CreateElement(string.Empty, "ListOfFonts", string.Empty);

@@ -53,13 +53,14 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             foreach (var language in UserLabelConfiguration.ActivatedLanguages)
             {
                 var doc = new XmlDocumentSecure();
-                doc.CreateXmlDeclaration("1.0", "UTF-8", null);
+                doc.AppendChild(doc.CreateXmlDeclaration("1.0", "UTF-8", null));
 
                 var labelNode = doc.CreateElement(string.Empty, "Labels", string.Empty);
 
                 var labelItemAttribute = doc.CreateAttribute("Version");
-                // Uppercase hex without prefix, matching the Version attribute of the font lists.
-                labelItemAttribute.Value = Version.ToString("X");
+                // Four uppercase hex digits without prefix, matching the Version attribute of the
+                // font lists.
+                labelItemAttribute.Value = Version.ToString("X4");
                 labelNode.Attributes.Append(labelItemAttribute);
 
                 labelItemAttribute = doc.CreateAttribute("update");

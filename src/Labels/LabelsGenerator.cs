@@ -123,9 +123,10 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             try
             {
                 var serializer = new XmlSerializer(typeof(LanguageRepository));
-                Stream reader = new FileStream(languageCodeFilePath, FileMode.Open, FileAccess.Read);
-                languageRepo = (LanguageRepository)serializer.Deserialize(reader);
-                reader.Close();
+                using (Stream reader = new FileStream(languageCodeFilePath, FileMode.Open, FileAccess.Read))
+                {
+                    languageRepo = (LanguageRepository)serializer.Deserialize(reader);
+                }
             }
             catch (Exception)
             {}
