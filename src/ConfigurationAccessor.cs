@@ -17,7 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
 
         #endregion Fields
         /// <summary>
-        /// Return thelocker object
+        /// Return the locker object
         /// </summary>
         public static object Lock = new object();
 
@@ -75,17 +75,17 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, FontsDirectory);
         }
 
-        /// <summary>Get the BDF fule name for specific font</summary>
+        /// <summary>Get the BDF file name for specific font</summary>
         /// <param name="fontType">Font type</param>
         /// <returns>BDF file name</returns>
         public string GetFontFileName(KeypadFontType fontType)
         {
             // The setting key is built from the enum member name, e.g. KeypadFontType.Small gives
             // "KeypadSmallFontFileName".
-            string fuile = string.Format(FontFileSettingPattern, Enum.GetName(typeof(KeypadFontType), fontType));
+            string settingKey = string.Format(FontFileSettingPattern, Enum.GetName(typeof(KeypadFontType), fontType));
 
             // Returns null when no setting with that key exists.
-            return ConfigurationManager.AppSettings[fuile];
+            return ConfigurationManager.AppSettings[settingKey];
         }
 
         /// <summary>Return the BDF file complete path for specific font</summary>

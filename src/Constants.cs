@@ -27,7 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
         /// <summary>
         /// Printable ASCII codes, 0x20 to 0x7E, that every font must hold.
         /// </summary>
-        public static readonly byte[] MandatoryAcsiiValues = CreateMandatoryAsciiValues();
+        public static readonly byte[] MandatoryAsciiValues = CreateMandatoryAsciiValues();
 
         /// <summary>
         /// Two-letter code of each language culture name.

@@ -101,17 +101,17 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 {
                     // The name is resolved against the configured fonts directory. A rooted name
                     // is used as it stands, because Path.Combine returns it unchanged.
-                    string bdfFuilePath = System.IO.Path.Combine(ConfigurationAccessor.Instance.GetFontsDirectory(), _bdfFileName);
+                    string bdfFilePath = System.IO.Path.Combine(ConfigurationAccessor.Instance.GetFontsDirectory(), _bdfFileName);
 
                     // Check if file exist
-                    if (System.IO.File.Exists(bdfFuilePath))
+                    if (System.IO.File.Exists(bdfFilePath))
                     {
-                        sr = new StreamReader(bdfFuilePath);
+                        sr = new StreamReader(bdfFilePath);
                         isFoundBdf = true;
                     }
                     else
                     {
-                        _logger.LogError("Unable to read : " + bdfFuilePath);
+                        _logger.LogError("Unable to read : " + bdfFilePath);
                     }
                 }
             }

@@ -31,7 +31,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             doc.AppendChild(listOfFontsNode);
 
             // Decode in windows 1252 the mandatory characters that need to be defined in each font
-            var mandatoryCharacters = Encoding.GetEncoding(1252).GetString(Constants.MandatoryAcsiiValues).ToCharArray();
+            var mandatoryCharacters = Encoding.GetEncoding(1252).GetString(Constants.MandatoryAsciiValues).ToCharArray();
 
             // Combine mandatory characters and used characters
             var standardCharacters = mandatoryCharacters.Union(CharacterList).ToList();

@@ -86,13 +86,13 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 return fontNode;
             }
 
-            // Add a gluphsGroup node per character
+            // Add a glyphsGroup node per character
             foreach (char character in characters)
             {
                 // Each character becomes its own one-code group; no ranges are merged, and
                 // duplicates in the list give duplicate groups.
-                var gluphsElement = CreateGlyphsGroupNode(xmlDoc, character);
-                fontNode.AppendChild(gluphsElement);
+                var glyphsElement = CreateGlyphsGroupNode(xmlDoc, character);
+                fontNode.AppendChild(glyphsElement);
             }
 
             return fontNode;
@@ -111,21 +111,21 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             int startCode,
             int endCode)
         {
-            // Add a gluphsGroup node
-            XmlElement gluphsNode = xmlDoc.CreateElement(string.Empty, "glyphsGroup", string.Empty);
+            // Add a glyphsGroup node
+            XmlElement glyphsNode = xmlDoc.CreateElement(string.Empty, "glyphsGroup", string.Empty);
 
             // Add a startCode attribute on glyphsGroup node
             XmlAttribute startCodeAttribute = xmlDoc.CreateAttribute("startCode");
             // Codes are written in decimal, unlike Version, which is hex.
             startCodeAttribute.Value = Convert.ToString(startCode);
-            gluphsNode.Attributes.Append(startCodeAttribute);
+            glyphsNode.Attributes.Append(startCodeAttribute);
 
             // Add a endCode attribute on glyphsGroup node
             XmlAttribute endCodeAttribute = xmlDoc.CreateAttribute("endCode");
             endCodeAttribute.Value = Convert.ToString(endCode);
-            gluphsNode.Attributes.Append(endCodeAttribute);
+            glyphsNode.Attributes.Append(endCodeAttribute);
 
-            return gluphsNode;
+            return glyphsNode;
         }
 
         #endregion Methods

@@ -119,11 +119,11 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         int nbBlocksInGlyphsBlockDescriptionTable = 0;
         int startGlyphsBlockDescriptionTable = buffer.Count;
         List<byte> buffGlyphsBlockDescriptionTable = fontGen.GenerateKeypadFontContentGlyphBlockBuffer(ref nbBlocksInGlyphsBlockDescriptionTable);
-        int glyphsBlockDescritionTableSize = buffGlyphsBlockDescriptionTable.Count;
+        int glyphsBlockDescriptionTableSize = buffGlyphsBlockDescriptionTable.Count;
         buffer.AddRange(buffGlyphsBlockDescriptionTable);
 
         //7.3.5 Glyph Addresses
-        int glyphAddressesStartIndex = startGlyphsBlockDescriptionTable + glyphsBlockDescritionTableSize + 3 * fontGen.GetGlyphsCount();
+        int glyphAddressesStartIndex = startGlyphsBlockDescriptionTable + glyphsBlockDescriptionTableSize + 3 * fontGen.GetGlyphsCount();
         ulong[] glyphAddressDescriptionTable = new ulong[fontGen.GetGlyphsCount()];
         // Must run before the address buffer is built, because it fills
         // glyphAddressDescriptionTable with each glyph's offset inside the description data.

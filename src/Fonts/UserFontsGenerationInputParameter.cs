@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
 
             // Decode in windows 1252 the mandatory characters that need to be defined in each font
             var mandatoryCharacters =
-                Encoding.GetEncoding(1252).GetString(Constants.MandatoryAcsiiValues).ToCharArray();
+                Encoding.GetEncoding(1252).GetString(Constants.MandatoryAsciiValues).ToCharArray();
 
             // Get the characters without mandatory character (as the mandatory characters are included in small font)
             var characters = CharacterList.Where(c => !mandatoryCharacters.Contains(c)).ToList();

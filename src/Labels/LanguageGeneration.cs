@@ -340,23 +340,23 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
         public LanguageDirection GetDirectionAssociateToLangCode(string code)
         {
             // RightToLeft is returned when no matching code is found.
-            LanguageDirection languageDirction = LanguageDirection.RightToLeft;
+            LanguageDirection languageDirection = LanguageDirection.RightToLeft;
 
             if (_labelsGenerator.LanguageRepository == null)
             {
-                return languageDirction;
+                return languageDirection;
             }
 
             foreach (LanguageIdentification identification in _labelsGenerator.LanguageRepository.LanguageIdentifications)
             {
                 if (identification.Code.Equals(code))
                 {
-                    languageDirction = identification.Direction;
+                    languageDirection = identification.Direction;
                     break;
                 }
             }
 
-            return languageDirction;
+            return languageDirection;
         }
 
         #endregion Private Methods
