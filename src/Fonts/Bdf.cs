@@ -251,21 +251,21 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             string[] tabSplit = buffer.Split(' ');
             // The glyph name, not the ENCODING line, decides the code: "STARTCHAR 00E9" gives 0xE9
             // = 233. A line without a name makes this index throw.
-            string temporaryStringValue = tabSplit[1];
+            string glyphName = tabSplit[1];
 
             ushort encoding = 0;
-            for (int i = 0; i < temporaryStringValue.Length; i++)
+            for (int i = 0; i < glyphName.Length; i++)
             {
                 // Non-hex characters count as 0, and digits beyond four wrap in the ushort, e.g.
                 // "10041" gives 0x0041.
-                encoding = (ushort)(encoding * 16 + HexaAsciiValueToDecValue(temporaryStringValue[i]));
+                encoding = (ushort)(encoding * 16 + HexaAsciiValueToDecValue(glyphName[i]));
             }
 
             // Check if the glyph need to be encoded
             if (glyphsToBeEncoded[encoding])
             {
                 // The code from the name stays when the ENCODING line gives none.
-                _glyph = new Glyph(temporaryStringValue) { encoding = encoding };
+                _glyph = new Glyph(glyphName) { encoding = encoding };
             }
 
             // Report to BDF that a glyph has been found

@@ -50,33 +50,33 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             XmlElement fontNode = xmlDoc.CreateElement(string.Empty, "Font", string.Empty);
 
             // Add a name attribute on Font node
-            XmlAttribute fontName = xmlDoc.CreateAttribute("Name");
-            fontName.Value = StringEnum.GetStringValue(fontType);
-            fontNode.Attributes.Append(fontName);
+            XmlAttribute fontAttribute = xmlDoc.CreateAttribute("Name");
+            fontAttribute.Value = StringEnum.GetStringValue(fontType);
+            fontNode.Attributes.Append(fontAttribute);
 
             // Add a bdffile attribute on Font node
-            fontName = xmlDoc.CreateAttribute("BDFfile");
+            fontAttribute = xmlDoc.CreateAttribute("BDFfile");
             // The BDF file name comes from configuration, keyed by the font type.
-            fontName.Value = ConfigurationAccessor.Instance.GetFontFileName(fontType);
-            fontNode.Attributes.Append(fontName);
+            fontAttribute.Value = ConfigurationAccessor.Instance.GetFontFileName(fontType);
+            fontNode.Attributes.Append(fontAttribute);
 
             // Add a used attribute on Font node
-            fontName = xmlDoc.CreateAttribute("Used");
+            fontAttribute = xmlDoc.CreateAttribute("Used");
             // Convert gives "True" or "False"; lowering it yields the XML boolean form "true" or
             // "false" that ListOfFonts.Used reads back.
-            fontName.Value = Convert.ToString(isUsed, CultureInfo.InvariantCulture).ToLower();
-            fontNode.Attributes.Append(fontName);
+            fontAttribute.Value = Convert.ToString(isUsed, CultureInfo.InvariantCulture).ToLower();
+            fontNode.Attributes.Append(fontAttribute);
 
             // Add a owner attribute on Font node
-            fontName = xmlDoc.CreateAttribute("Owner");
-            fontName.Value = "ST";
-            fontNode.Attributes.Append(fontName);
+            fontAttribute = xmlDoc.CreateAttribute("Owner");
+            fontAttribute.Value = "ST";
+            fontNode.Attributes.Append(fontAttribute);
 
             // Add a version attribute on Font node
-            fontName = xmlDoc.CreateAttribute("Version");
+            fontAttribute = xmlDoc.CreateAttribute("Version");
             // Written as four uppercase hex digits without prefix, e.g. version 26 becomes "001A".
-            fontName.Value = Version.ToString("X4");
-            fontNode.Attributes.Append(fontName);
+            fontAttribute.Value = Version.ToString("X4");
+            fontNode.Attributes.Append(fontAttribute);
 
             // If font is not used, no need to continue
             if (!isUsed)

@@ -112,8 +112,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         buffer[ptrToFontDescriptionStart + (i * 3) + 2] = (byte)(((buffer.Count % 65536) % 256));
 
         int startFontDescriptionIndex = buffer.Count;
-        List<byte> stringBuff = fontGen.GenerateKeypadFontDescriptionBuffer();
-        buffer.AddRange(stringBuff);
+        List<byte> fontDescriptionBuffer = fontGen.GenerateKeypadFontDescriptionBuffer();
+        buffer.AddRange(fontDescriptionBuffer);
 
         //7.3.4 Font Content
         int nbBlocksInGlyphsBlockDescriptionTable = 0;
@@ -127,12 +127,12 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         ulong[] glyphAddressDescriptionTable = new ulong[fontGen.GetGlyphsCount()];
         // Must run before the address buffer is built, because it fills
         // glyphAddressDescriptionTable with each glyph's offset inside the description data.
-        List<byte> stringBuffGlyphDescriptionTable = fontGen.GenerateKeypadFontContentGlyphDescriptionBuffer(glyphAddressDescriptionTable);
-        List<byte> stringBuffGlyphAddressesTable = fontGen.GenerateKeypadFontContentGlyphAddressBuffer(glyphAddressDescriptionTable, (ulong)(glyphAddressesStartIndex - startFontDescriptionIndex));
-        buffer.AddRange(stringBuffGlyphAddressesTable);
+        List<byte> glyphDescriptionBuffer = fontGen.GenerateKeypadFontContentGlyphDescriptionBuffer(glyphAddressDescriptionTable);
+        List<byte> glyphAddressesBuffer = fontGen.GenerateKeypadFontContentGlyphAddressBuffer(glyphAddressDescriptionTable, (ulong)(glyphAddressesStartIndex - startFontDescriptionIndex));
+        buffer.AddRange(glyphAddressesBuffer);
 
         //7.3.6 Glyph Description
-        buffer.AddRange(stringBuffGlyphDescriptionTable);
+        buffer.AddRange(glyphDescriptionBuffer);
       }
 
       int crcIndex = -1;
@@ -144,20 +144,20 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
       }
 
       //UMAS File Data
-      List<byte> fileStringBuff = new List<byte>();
+      List<byte> fileDataIdBuffer = new List<byte>();
 
       if (fontList.Any())
       {
-        fileStringBuff.Add(Convert.ToByte('S'));
-        fileStringBuff.Add(Convert.ToByte('T'));
-        fileStringBuff.AddRange(KeypadUmsHelper.HexaStringToByteArray(fontList[0].Version));
+        fileDataIdBuffer.Add(Convert.ToByte('S'));
+        fileDataIdBuffer.Add(Convert.ToByte('T'));
+        fileDataIdBuffer.AddRange(KeypadUmsHelper.HexaStringToByteArray(fontList[0].Version));
       }
       else
       {
-        fileStringBuff.AddRange(Constants.DefaultUmsFileDataId);
+        fileDataIdBuffer.AddRange(Constants.DefaultUmsFileDataId);
       }
 
-      buffer.AddRange(fileStringBuff);
+      buffer.AddRange(fileDataIdBuffer);
 
       //Update reserved fields
       buffer[0] = (byte)((buffer.Count & 0xFF0000) >> 16);

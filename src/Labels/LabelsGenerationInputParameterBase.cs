@@ -57,29 +57,29 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
 
                 var labelNode = doc.CreateElement(string.Empty, "Labels", string.Empty);
 
-                var labelItemAttribute = doc.CreateAttribute("Version");
+                var labelsAttribute = doc.CreateAttribute("Version");
                 // Four uppercase hex digits without prefix, matching the Version attribute of the
                 // font lists.
-                labelItemAttribute.Value = Version.ToString("X4");
-                labelNode.Attributes.Append(labelItemAttribute);
+                labelsAttribute.Value = Version.ToString("X4");
+                labelNode.Attributes.Append(labelsAttribute);
 
-                labelItemAttribute = doc.CreateAttribute("update");
-                labelItemAttribute.Value = "????";
-                labelNode.Attributes.Append(labelItemAttribute);
+                labelsAttribute = doc.CreateAttribute("update");
+                labelsAttribute.Value = "????";
+                labelNode.Attributes.Append(labelsAttribute);
 
-                labelItemAttribute = doc.CreateAttribute("Owner");
-                labelItemAttribute.Value = "ST";
-                labelNode.Attributes.Append(labelItemAttribute);
+                labelsAttribute = doc.CreateAttribute("Owner");
+                labelsAttribute.Value = "ST";
+                labelNode.Attributes.Append(labelsAttribute);
 
-                labelItemAttribute = doc.CreateAttribute("lang");
+                labelsAttribute = doc.CreateAttribute("lang");
                 // The language attribute is the string value attached to the language code, not
                 // the enum name.
-                labelItemAttribute.Value = StringEnum.GetStringValue(language.Code);
-                labelNode.Attributes.Append(labelItemAttribute);
+                labelsAttribute.Value = StringEnum.GetStringValue(language.Code);
+                labelNode.Attributes.Append(labelsAttribute);
 
-                labelItemAttribute = doc.CreateAttribute("Name");
-                labelItemAttribute.Value = "Dico";
-                labelNode.Attributes.Append(labelItemAttribute);
+                labelsAttribute = doc.CreateAttribute("Name");
+                labelsAttribute.Value = "Dico";
+                labelNode.Attributes.Append(labelsAttribute);
 
                 doc.AppendChild(labelNode);
 
@@ -90,8 +90,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
                 {
                     // The mnemonic becomes labelID, and the text is the translation for this
                     // document's language.
-                    var labelTechElement = CreateLabelNode(doc, translation.Mnemonic.Value, translation[language.Code]);
-                    labelCollectionNode.AppendChild(labelTechElement);
+                    var labelElement = CreateLabelNode(doc, translation.Mnemonic.Value, translation[language.Code]);
+                    labelCollectionNode.AppendChild(labelElement);
                 }
                 labelNode.AppendChild(labelCollectionNode);
 

@@ -236,12 +236,12 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
                 buffer[(int) offsetDescription + 3*i + 0] = (byte) (buffer.Count/(256*256));
                 buffer[(int) offsetDescription + 3*i + 1] = (byte) ((buffer.Count%(256*256))/256);
                 buffer[(int) offsetDescription + 3*i + 2] = (byte) ((buffer.Count%(256*256))%256);
-                var offsetFontDescriptionForLanguage = buffer.Count;
+                var offsetLanguageDescription = buffer.Count;
                 var bufferLanguageDescription = language.GenerateKeypadLanguageDescriptionBuffer(mnemonicList);
                 buffer.AddRange(bufferLanguageDescription);
                 // The content block receives both its language's start and its own start, so its
                 // label offsets are measured from the language block.
-                var bufferLanguageContent = language.GenerateKeypadLanguageContentBuffer(offsetFontDescriptionForLanguage,
+                var bufferLanguageContent = language.GenerateKeypadLanguageContentBuffer(offsetLanguageDescription,
                     buffer.Count, mnemonicList);
                 buffer.AddRange(bufferLanguageContent);
             }

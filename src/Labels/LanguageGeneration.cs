@@ -263,10 +263,10 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             return buffer;
         }
 
-        /// <summary> Generates the buffer for language for <param name="offsetFontDescription">offsetFontDescription data</param> and with <param name="offsetFontContent">offsetFontContent data</param>
+        /// <summary> Generates the buffer for language for <param name="offsetLanguageDescription">offsetLanguageDescription data</param> and with <param name="offsetLanguageContent">offsetLanguageContent data</param>
         /// <para>return generated buffer as a list of byte</para>
         /// </summary>
-        public List<byte> GenerateKeypadLanguageContentBuffer(long offsetFontDescription, long offsetFontContent, List<string> globalMnemoList)
+        public List<byte> GenerateKeypadLanguageContentBuffer(long offsetLanguageDescription, long offsetLanguageContent, List<string> globalMnemoList)
         {
             var buffer = new List<byte>();
             var offsetLabelPointerContent = (long)0;
@@ -288,7 +288,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
                 var typeText = (byte)0x80;
                 // Measured from the language block start: the gap from the description start to
                 // the content start, plus the position inside the content.
-                var offsetLabel = offsetFontContent - offsetFontDescription + buffer.Count;
+                var offsetLabel = offsetLanguageContent - offsetLanguageDescription + buffer.Count;
                 buffer[(int)(offsetLabelPointerContent + 3 * i)] = (byte)(offsetLabel / (256 * 256));
                 buffer[(int)(offsetLabelPointerContent + 3 * i + 1)] = (byte)((offsetLabel % (256 * 256)) / 256);
                 buffer[(int)(offsetLabelPointerContent + 3 * i + 2)] = (byte)((offsetLabel % (256 * 256)) % 256);
