@@ -136,10 +136,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                     //read the file
                     while ((buffer = sr.ReadLine()) != null)
                     {
-                        int length = buffer.Length;
-
                         // Remove empty line
-                        if ((length > 0) && (!buffer.Contains("STARTFONT")))
+                        if ((buffer.Length > 0) && (!buffer.Contains("STARTFONT")))
                         {
                             // Extract analyse : Bounding box informations
                             if (buffer.Contains("FONTBOUNDINGBOX"))
@@ -228,10 +226,10 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 {
                     // Values outside the short range throw OverflowException, which this catch
                     // does not handle.
-                    width = (short)Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
-                    height = (short)Convert.ToInt16(tabSplit[2], CultureInfo.InvariantCulture);
-                    offHor = (short)Convert.ToInt16(tabSplit[3], CultureInfo.InvariantCulture);
-                    offVert = (short)Convert.ToInt16(tabSplit[4], CultureInfo.InvariantCulture);
+                    width = Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
+                    height = Convert.ToInt16(tabSplit[2], CultureInfo.InvariantCulture);
+                    offHor = Convert.ToInt16(tabSplit[3], CultureInfo.InvariantCulture);
+                    offVert = Convert.ToInt16(tabSplit[4], CultureInfo.InvariantCulture);
 
                     // The box is replaced only when all four numbers parse.
                     _boundingBox = new BoundingBox(width, height, offHor, offVert);
@@ -276,7 +274,6 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         /// <param name="buffer">Character encoding information</param>
         private void AnalyzeGlyphEncoding(string buffer)
         {
-            ushort encoding = 0;
             string[] tabSplit = buffer.Split(' ');
 
             if ((tabSplit.Length > 0) && (_glyph != null))
@@ -287,8 +284,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 int value = Convert.ToInt32(tabSplit[1], CultureInfo.InvariantCulture);
                 if (value != -1)
                 {
-                    encoding = Convert.ToUInt16(value);
-                    _glyph.encoding = encoding;
+                    _glyph.encoding = Convert.ToUInt16(value);
                 }
             }
         }
@@ -297,15 +293,12 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         /// <param name="buffer">Character swidth information</param>
         private void AnalyzeGlyphSwidth(string buffer)
         {
-            short width = 0;
-
             string[] tabSplit = buffer.Split(' ');
             if ((tabSplit.Length > 0) && (_glyph != null))
             {
                 // SWIDTH lands in width. A later BBX line overwrites it, and the bitmap byte count
                 // uses whichever value is current when the rows are read.
-                width = (short)Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
-                _glyph.width = width;
+                _glyph.width = Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
             }
         }
 
@@ -313,14 +306,11 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         /// <param name="buffer">Character dwidth information</param>
         private void AnalyzeGlyphDwidth(string buffer)
         {
-            short inc = 0;
-
             string[] tabSplit = buffer.Split(' ');
             if ((tabSplit.Length > 0) && (_glyph != null))
             {
                 // Only the x stride of DWIDTH is kept; the y value is ignored.
-                inc = (short)Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
-                _glyph.nextGlyphOrigine = inc;
+                _glyph.nextGlyphOrigine = Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
             }
         }
 
@@ -339,10 +329,10 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 // All four glyph fields are set only when every number parses.
                 if ((tabSplit.Length >= 5) && (_glyph != null))
                 {
-                    width = (short)Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
-                    height = (short)Convert.ToInt16(tabSplit[2], CultureInfo.InvariantCulture);
-                    offHor = (short)Convert.ToInt16(tabSplit[3], CultureInfo.InvariantCulture);
-                    offVert = (short)Convert.ToInt16(tabSplit[4], CultureInfo.InvariantCulture);
+                    width = Convert.ToInt16(tabSplit[1], CultureInfo.InvariantCulture);
+                    height = Convert.ToInt16(tabSplit[2], CultureInfo.InvariantCulture);
+                    offHor = Convert.ToInt16(tabSplit[3], CultureInfo.InvariantCulture);
+                    offVert = Convert.ToInt16(tabSplit[4], CultureInfo.InvariantCulture);
 
                     _glyph.width = width;
                     _glyph.height = height;

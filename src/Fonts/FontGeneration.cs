@@ -88,7 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
       for (int i = _name.Length; i < 24; i++)
       {
         buffer.Add(0);
-        buffer.Add(Convert.ToByte(0));
+        buffer.Add(0);
       }
 
       //UMAS File Ident
@@ -260,7 +260,6 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
     /// </summary>
     public void RemoveAllGlyphsGroups()
     {
-      _glyphsGroupList = null;
       _glyphsGroupList = new List<GlyphGroup>();
 
       for (int i = 0; i < 65536; i++)

@@ -36,9 +36,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
     private bool LoadFonts()
     {
       _fontGenerationList.Clear();
-      bool res = true;
       // Fonts with Used set to false are still emitted, only without glyph groups.
-      foreach (global::JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Font font in _fontList.Font)
+      foreach (Font font in _fontList.Font)
       {
         FontGeneration fGen = new FontGeneration(font.BDFfile, font.Name, font.Owner, font.Version);
         if (font.Used)
@@ -52,7 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         _fontGenerationList.Add(fGen);
       }
 
-      return res;
+      return true;
     }
 
     /// <summary>

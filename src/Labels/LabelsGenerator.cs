@@ -81,10 +81,9 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             }
 
             // Sort all mnemonics
-            MnemonicComparer lc = new MnemonicComparer();
             // Ordinal order does not depend on the culture. Every offset table in the file follows
             // this order, so it must not change between languages.
-            mnemonicList.Sort(lc);
+            mnemonicList.Sort(new MnemonicComparer());
         }
 
         /// <summary>
@@ -197,7 +196,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             buffer.Add(0);
             // The language count fits in one byte, so counts above 255 wrap.
             buffer.Add((byte) listLanguages.Count);
-            var offsetDescription = (ulong) buffer.Count;
+            var offsetDescription = buffer.Count;
             for (var i = 0; i < listLanguages.Count; i++)
             {
                 buffer.Add(0);
@@ -207,7 +206,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             // The key count is big-endian, e.g. 300 keys gives 0x01, 0x2C.
             buffer.Add((byte) (nbMnemos/256));
             buffer.Add((byte) (nbMnemos%256));
-            var offsetContent = (ulong) buffer.Count;
+            var offsetContent = buffer.Count;
             for (var i = 0; i < nbMnemos; i++)
             {
                 buffer.Add(0);
@@ -218,9 +217,9 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             {
                 // Offsets are absolute from the start of the file, 3 bytes big-endian, e.g. 70000
                 // gives 0x01, 0x11, 0x70.
-                buffer[(int) offsetContent + 3*i + 0] = (byte) (buffer.Count/(256*256));
-                buffer[(int) offsetContent + 3*i + 1] = (byte) ((buffer.Count%(256*256))/256);
-                buffer[(int) offsetContent + 3*i + 2] = (byte) ((buffer.Count%(256*256))%256);
+                buffer[offsetContent + 3*i + 0] = (byte) (buffer.Count/(256*256));
+                buffer[offsetContent + 3*i + 1] = (byte) ((buffer.Count%(256*256))/256);
+                buffer[offsetContent + 3*i + 2] = (byte) ((buffer.Count%(256*256))%256);
                 var mnemo = mnemonicList[i];
                 for (var j = 0; j < mnemo.Length; j++)
                 {
@@ -233,9 +232,9 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             for (var i = 0; i < listLanguages.Count; i++)
             {
                 var language = listLanguages[i];
-                buffer[(int) offsetDescription + 3*i + 0] = (byte) (buffer.Count/(256*256));
-                buffer[(int) offsetDescription + 3*i + 1] = (byte) ((buffer.Count%(256*256))/256);
-                buffer[(int) offsetDescription + 3*i + 2] = (byte) ((buffer.Count%(256*256))%256);
+                buffer[offsetDescription + 3*i + 0] = (byte) (buffer.Count/(256*256));
+                buffer[offsetDescription + 3*i + 1] = (byte) ((buffer.Count%(256*256))/256);
+                buffer[offsetDescription + 3*i + 2] = (byte) ((buffer.Count%(256*256))%256);
                 var offsetLanguageDescription = buffer.Count;
                 var bufferLanguageDescription = language.GenerateKeypadLanguageDescriptionBuffer(mnemonicList);
                 buffer.AddRange(bufferLanguageDescription);
